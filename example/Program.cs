@@ -13,6 +13,9 @@ public static class Program
     static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
         ["roller"] = () => Scenes.Roller(),
+        ["carcon"] = () => Scenes.Carcon(),
+        ["carconavoid"] = () => Scenes.Carconavoid(),
+        ["robot"] = () => Scenes.Robot(),
     };
 
     public static int Main(string[] args)
