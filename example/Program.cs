@@ -16,6 +16,8 @@ public static class Program
         ["carcon"] = () => Scenes.Carcon(),
         ["carconavoid"] = () => Scenes.Carconavoid(),
         ["robot"] = () => Scenes.Robot(),
+        ["car2target"] = () => Scenes.Car2target(),
+        ["car_agent"] = () => Scenes.CarAgent(),
     };
 
     public static int Main(string[] args)

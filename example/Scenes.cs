@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Unity.MLAgents.Policies;
+using UnityStandardAssets.Vehicles.Car;
+using Common;
 
 /// <summary>
 /// One builder a scene: the plainest objects that let its scripts run, as the inspector would set them.
@@ -61,11 +64,68 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A square floor of that size, centred on the origin, its top at y 0.
+    /// An area of size 30 with four walls tagged wall, a car agent inside it, and a target tagged target;
+    /// spawning avoids the walls' layer.
     /// </summary>
-    static void Floor(float size)
+    public static RealCar.car2target Car2target()
     {
-        Box("Floor", new Vector3(0f, -0.5f, 0f), new Vector3(size, 1f, size));
+        GameObject area = Area("wall");
+        GameObject car = Car();
+        car.transform.parent = area.transform;
+        var agent = car.AddComponent<RealCar.car2target>();
+        agent.MaxStep = 1000;
+        agent.Target = new GameObject("Target") { tag = "target" }.transform;
+        agent.LayerMask = 1 << WallLayer;
+        return agent;
+    }
+
+    /// <summary>
+    /// An area of size 30 with four walls tagged env, and a car agent with three waypoints.
+    /// </summary>
+    public static RealCar.car_agent CarAgent()
+    {
+        Area("env");
+        var agent = Car().AddComponent<RealCar.car_agent>();
+        agent.MaxStep = 1000;
+        agent.Target_list = new List<Vector3> { new Vector3(0f, 0f, 8f), new Vector3(10f, 0f, 8f), new Vector3(10f, 0f, -8f) };
+        return agent;
+    }
+
+    const int WallLayer = 8;
+
+    /// <summary>
+    /// An area object of size 30 at the origin, its floor's top at y -0.5, and four walls around it.
+    /// </summary>
+    static GameObject Area(string wallTag)
+    {
+        var area = new GameObject("Area");
+        area.AddComponent<GetAreaInfo>().Size = new Vector3(30f, 0f, 30f);
+        Floor(30f, -0.5f);
+        foreach (float side in new[] { -15f, 15f })
+        {
+            Box("Wall", new Vector3(side, 0.5f, 0f), new Vector3(1f, 2f, 30f), wallTag).layer = WallLayer;
+            Box("Wall", new Vector3(0f, 0.5f, side), new Vector3(30f, 2f, 1f), wallTag).layer = WallLayer;
+        }
+        return area;
+    }
+
+    /// <summary>
+    /// A car body centred at y 0, driven through a CarController by two continuous actions.
+    /// </summary>
+    static GameObject Car()
+    {
+        var car = Body("Car", 2, 0);
+        car.transform.localPosition = Vector3.zero;
+        car.AddComponent<CarController>();
+        return car;
+    }
+
+    /// <summary>
+    /// A square floor of that size, centred on the origin, its top at that height.
+    /// </summary>
+    static void Floor(float size, float top = 0f)
+    {
+        Box("Floor", new Vector3(0f, top - 0.5f, 0f), new Vector3(size, 1f, size));
     }
 
     /// <summary>
