@@ -18,6 +18,8 @@ public static class Program
         ["robot"] = () => Scenes.Robot(),
         ["car2target"] = () => Scenes.Car2target(),
         ["car_agent"] = () => Scenes.CarAgent(),
+        ["obstacles"] = () => Scenes.Obstacles(),
+        ["boxes"] = () => Scenes.Boxes(),
     };
 
     public static int Main(string[] args)

@@ -94,17 +94,66 @@ public static class Scenes
     const int WallLayer = 8;
 
     /// <summary>
-    /// An area object of size 30 at the origin, its floor's top at y -0.5, and four walls around it.
+    /// An area of size 100 with four walls tagged wall, whose ObstacleController spawns from inactive
+    /// prefabs, and a child agent that has it regenerate the obstacles each episode.
     /// </summary>
-    static GameObject Area(string wallTag)
+    public static script123.test Obstacles()
+    {
+        GameObject area = Area("wall", 100f);
+        var controller = area.AddComponent<script123.ObstacleController>();
+        controller.staticCube = Prefab("StaticCube", "staticObstacle");
+        controller.staticCylinder = Prefab("StaticCylinder", "staticObstacle");
+        controller.dynamicCube = Prefab("DynamicCube", "dynamicObstacle");
+        controller.dynamicCube.AddComponent<Rigidbody>();
+        var walk = controller.dynamicCube.AddComponent<script123.RandomWalk>();
+        walk.rangeWS = new Vector2(-0.01f, 0.02f);
+        walk.rangeAD = new Vector2(-1f, 1f);
+        controller.staticNum = 6;
+        controller.dynamicNum = 3;
+        controller.m_LayerMask = 1 << ObstacleLayer;
+        GameObject agentBody = Body("Agent", 0, 0);
+        agentBody.transform.parent = area.transform;
+        var agent = agentBody.AddComponent<script123.test>();
+        agent.MaxStep = 100;
+        agent.LayerMask = 1 << ObstacleLayer | 1 << WallLayer;
+        return agent;
+    }
+
+    /// <summary>
+    /// An object whose CreateBoxs makes boxes from an inactive box prefab.
+    /// </summary>
+    public static CreateBoxs Boxes()
+    {
+        var creator = new GameObject("BoxCreator").AddComponent<CreateBoxs>();
+        creator.goPrefab = Prefab("Box", "Untagged");
+        return creator;
+    }
+
+    const int ObstacleLayer = 9;
+
+    /// <summary>
+    /// An inactive unit box on the obstacle layer, for Instantiate to copy.
+    /// </summary>
+    static GameObject Prefab(string name, string tag)
+    {
+        GameObject prefab = Box(name, Vector3.zero, new Vector3(1f, 1f, 1f), tag);
+        prefab.layer = ObstacleLayer;
+        prefab.SetActive(false);
+        return prefab;
+    }
+
+    /// <summary>
+    /// An area object of that size at the origin, its floor's top at y -0.5, and four walls around it.
+    /// </summary>
+    static GameObject Area(string wallTag, float size = 30f)
     {
         var area = new GameObject("Area");
-        area.AddComponent<GetAreaInfo>().Size = new Vector3(30f, 0f, 30f);
-        Floor(30f, -0.5f);
-        foreach (float side in new[] { -15f, 15f })
+        area.AddComponent<GetAreaInfo>().Size = new Vector3(size, 0f, size);
+        Floor(size, -0.5f);
+        foreach (float side in new[] { -size / 2f, size / 2f })
         {
-            Box("Wall", new Vector3(side, 0.5f, 0f), new Vector3(1f, 2f, 30f), wallTag).layer = WallLayer;
-            Box("Wall", new Vector3(0f, 0.5f, side), new Vector3(30f, 2f, 1f), wallTag).layer = WallLayer;
+            Box("Wall", new Vector3(side, 0.5f, 0f), new Vector3(1f, 2f, size), wallTag).layer = WallLayer;
+            Box("Wall", new Vector3(0f, 0.5f, side), new Vector3(size, 2f, 1f), wallTag).layer = WallLayer;
         }
         return area;
     }
