@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Unity.MLAgents;
 using Unity.MLAgents.Policies;
 using UnityStandardAssets.Vehicles.Car;
 using Common;
@@ -15,8 +16,7 @@ public static class Scenes
     public static roller Roller()
     {
         Floor(10f);
-        var agent = Body("RollerAgent", 2, 0).AddComponent<roller>();
-        agent.MaxStep = 1000;
+        var agent = Body<roller>("RollerAgent", 2, 0);
         agent.Target = new GameObject("Target").transform;
         return agent;
     }
@@ -27,8 +27,7 @@ public static class Scenes
     public static carcon Carcon()
     {
         Floor(20f);
-        var agent = Body("CarAgent", 2, 0).AddComponent<carcon>();
-        agent.MaxStep = 1000;
+        var agent = Body<carcon>("CarAgent", 2, 0);
         agent.Target = new GameObject("Target").transform;
         return agent;
     }
@@ -40,8 +39,7 @@ public static class Scenes
     public static carconavoid Carconavoid()
     {
         Floor(20f);
-        var agent = Body("CarAgent", 2, 0).AddComponent<carconavoid>();
-        agent.MaxStep = 1000;
+        var agent = Body<carconavoid>("CarAgent", 2, 0);
         agent.Target1 = new GameObject("Target1").transform;
         agent.Target2 = new GameObject("Target2").transform;
         Box("Obstacle", new Vector3(0f, 0.5f, 4f), new Vector3(1f, 1f, 4f), "obs");
@@ -57,8 +55,7 @@ public static class Scenes
     public static Robot Robot()
     {
         Floor(20f);
-        var agent = Body("Robot", 0, 1).AddComponent<Robot>();
-        agent.MaxStep = 1000;
+        var agent = Body<Robot>("Robot", 0, 1);
         agent.Target = new GameObject("Target").transform;
         return agent;
     }
@@ -70,10 +67,8 @@ public static class Scenes
     public static RealCar.car2target Car2target()
     {
         GameObject area = Area("wall");
-        GameObject car = Car();
-        car.transform.parent = area.transform;
-        var agent = car.AddComponent<RealCar.car2target>();
-        agent.MaxStep = 1000;
+        var agent = Car<RealCar.car2target>();
+        agent.transform.parent = area.transform;
         agent.Target = new GameObject("Target") { tag = "target" }.transform;
         agent.LayerMask = 1 << WallLayer;
         return agent;
@@ -85,8 +80,7 @@ public static class Scenes
     public static RealCar.car_agent CarAgent()
     {
         Area("env");
-        var agent = Car().AddComponent<RealCar.car_agent>();
-        agent.MaxStep = 1000;
+        var agent = Car<RealCar.car_agent>();
         agent.Target_list = new List<Vector3> { new Vector3(0f, 0f, 8f), new Vector3(10f, 0f, 8f), new Vector3(10f, 0f, -8f) };
         return agent;
     }
@@ -111,9 +105,8 @@ public static class Scenes
         controller.staticNum = 6;
         controller.dynamicNum = 3;
         controller.m_LayerMask = 1 << ObstacleLayer;
-        GameObject agentBody = Body("Agent", 0, 0);
-        agentBody.transform.parent = area.transform;
-        var agent = agentBody.AddComponent<script123.test>();
+        var agent = Body<script123.test>("Agent", 0, 0, 0f);
+        agent.transform.parent = area.transform;
         agent.MaxStep = 100;
         agent.LayerMask = 1 << ObstacleLayer | 1 << WallLayer;
         return agent;
@@ -159,14 +152,13 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A car body centred at y 0, driven through a CarController by two continuous actions.
+    /// A car agent centred at y 0, driven through a CarController by two continuous actions.
     /// </summary>
-    static GameObject Car()
+    static T Car<T>() where T : Agent, new()
     {
-        var car = Body("Car", 2, 0);
-        car.transform.localPosition = Vector3.zero;
-        car.AddComponent<CarController>();
-        return car;
+        var agent = Body<T>("Car", 2, 0, 0f);
+        agent.gameObject.AddComponent<CarController>();
+        return agent;
     }
 
     /// <summary>
@@ -178,16 +170,18 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A unit box on the floor with a Rigidbody and the action sizes of its agent.
+    /// An agent on a unit box at that height with a Rigidbody and its action sizes, MaxStep 1000.
     /// </summary>
-    static GameObject Body(string name, int continuousActions, int discreteBranches)
+    static T Body<T>(string name, int continuousActions, int discreteBranches, float y = 0.5f) where T : Agent, new()
     {
-        var body = Box(name, new Vector3(0f, 0.5f, 0f), new Vector3(1f, 1f, 1f));
+        var body = Box(name, new Vector3(0f, y, 0f), new Vector3(1f, 1f, 1f));
         body.AddComponent<Rigidbody>();
         var parameters = body.AddComponent<BehaviorParameters>();
         parameters.ContinuousActions = continuousActions;
         parameters.DiscreteBranches = discreteBranches;
-        return body;
+        var agent = body.AddComponent<T>();
+        agent.MaxStep = 1000;
+        return agent;
     }
 
     /// <summary>
