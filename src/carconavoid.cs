@@ -26,9 +26,9 @@ public class carconavoid : Agent
     {
         rBody1.angularVelocity = Vector3.zero;
         rBody1.velocity = Vector3.zero;
-        // The agent spawns at x 2.71 to 8.84 and the target at x -8.31 to -6.75, so every episode
+        // The agent spawns at x 2.71 to 8.6 and the target at x -8.31 to -6.75, so every episode
         // has to cross the middle of the area.
-        transform.localPosition = new Vector3(Random.Range(2.71f,8.84f), 0.5f ,Random.value * 8);
+        transform.localPosition = new Vector3(Random.Range(2.71f,8.6f), 0.5f ,Random.value * 8);
         Target1.localPosition = new Vector3(Random.Range(-8.31f,-6.75f) , 0.5f, Random.value *8);
     }
    public override void CollectObservations(VectorSensor Sensors)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pushes its rigidbody every frame along negative x with a random z part, so it drifts across the
-/// area.
+/// Pushes its rigidbody every physics step along negative x with a random z part, so it drifts
+/// across the area.
 /// </summary>
 public class dyobs : MonoBehaviour
 
@@ -17,14 +17,13 @@ public class dyobs : MonoBehaviour
        
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
-        // A fresh z is drawn each frame, so the sideways push jitters while the x push stays
+        // A fresh z is drawn each step, so the sideways push jitters while the x push stays
         // fixed.
         z = Random.Range(-8f,8.3f);
-        // The force goes through Update, so its total grows with frame rate rather than physics
-        // steps.
+        // The force goes through FixedUpdate, so its total follows physics steps, not frame rate.
         robs.AddForce(new Vector3(-4.5f,0.5f,z)*forceMultiplier);
         
     }

@@ -48,6 +48,20 @@ public class Car2targetTest
         Assert.True(Mathf.Abs(agent.transform.localPosition.x) <= 12f && Mathf.Abs(agent.transform.localPosition.z) <= 12f);
     }
 
+    [Fact]
+    public void TheTargetAndTheRespawnedAgentLandClearOfABoxOnTheLayerMask()
+    {
+        Run.NewScene();
+        RealCar.car2target agent = Scenes.Car2target();
+        agent.MaxStep = 1;
+        Run.Blocker(8, new Vector3(-6f, 0f, 0f), new Vector3(12f, 2f, 30f));
+        for (int i = 0; i < 50; i++)
+        {
+            Engine.Step();
+            Assert.True(agent.transform.localPosition.x >= 1f && agent.Target.localPosition.x >= 1f);
+        }
+    }
+
     static void Place(RealCar.car2target agent, Vector3 position, float heading)
     {
         agent.transform.localPosition = position;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,7 @@ public class CarAgentTest
         Input.held.Add(KeyCode.W);
         Engine.Step();
         Assert.Equal(0f, agent.transform.localPosition.x);
+        Assert.Equal(new[] { 0f, 0f, 8f }, agent.GetObservations().Skip(6));
         Run.Until(() => agent.GetCumulativeReward() > 5f);
         Assert.InRange(agent.transform.localPosition.z, 3f, 4f);
         Input.held.Clear();
@@ -24,11 +26,13 @@ public class CarAgentTest
         }
 
         Place(agent, new Vector3(0f, 0f, 14.5f));
+        agent.transform.rotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
+        agent.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 1f);
         Engine.Step();
         Engine.Step();
         Assert.Equal((1, -1f), (agent.CompletedEpisodes, agent.GetCumulativeReward()));
         Engine.Step();
-        Assert.Equal(new Vector3(0f, 0f, -2.43f), agent.transform.localPosition);
+        Assert.Equal((1, new Vector3(0f, 0f, -2.43f), new Vector3(0f, 0f, 1f)), (agent.CompletedEpisodes, agent.transform.localPosition, agent.transform.forward));
         Engine.Step();
         Place(agent, agent.Target_list[1]);
         Engine.Step();

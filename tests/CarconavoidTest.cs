@@ -36,6 +36,19 @@ public class CarconavoidTest
     }
 
     [Fact]
+    public void EveryEpisodeStartsInsideTheBound()
+    {
+        Run.NewScene();
+        carconavoid agent = Scenes.Carconavoid();
+        agent.MaxStep = 1;
+        for (int i = 0; i < 200; i++)
+        {
+            Engine.Step();
+            Assert.True(agent.transform.localPosition.x <= 8.6f);
+        }
+    }
+
+    [Fact]
     public void DyobsBoxDriftsTowardMinusXWithAZPushDrawnEachFrame()
     {
         Run.NewScene();

@@ -34,6 +34,20 @@ public class ObstaclesTest
     }
 
     [Fact]
+    public void TheAgentSpawnsClearOfABoxOnItsLayerMask()
+    {
+        Run.NewScene();
+        script123.test agent = Scenes.Obstacles();
+        agent.MaxStep = 1;
+        Run.Blocker(9, new Vector3(1f, 0f, 1f), new Vector3(2f, 2f, 2f));
+        for (int i = 0; i < 50; i++)
+        {
+            Engine.Step();
+            Assert.True(agent.transform.localPosition.x <= -1f || agent.transform.localPosition.z <= -1f);
+        }
+    }
+
+    [Fact]
     public void DynamicCubesWalkAndTurnAtRandomAndSpinInPlaceWhileTouchingAWall()
     {
         Run.NewScene();

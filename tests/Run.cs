@@ -26,4 +26,13 @@ static class Run
         }
         Assert.True(done());
     }
+
+    /// <summary>A box collider on that layer, for a spawn to keep clear of.</summary>
+    public static void Blocker(int layer, Vector3 position, Vector3 scale)
+    {
+        var box = new GameObject("Blocker") { layer = layer };
+        box.transform.localPosition = position;
+        box.transform.localScale = scale;
+        box.AddComponent<BoxCollider>();
+    }
 }

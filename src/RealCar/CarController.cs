@@ -68,7 +68,7 @@ public class car2target : Agent
         do {//与其他物体重叠的话重新生成。
             randomPos = Common.Utils.SquareRandomXZPosition(SpawnRadius, 0.5f);
         }
-        while (Physics.CheckBox(transform.TransformPoint(randomPos), Target.localScale, Target.rotation, LayerMask));
+        while (Physics.CheckBox(transform.parent.TransformPoint(randomPos), Target.localScale, Target.rotation, LayerMask));
         Target.localPosition = randomPos;//生成的目标物，要在地面上。
     }
 
@@ -83,7 +83,7 @@ public class car2target : Agent
         do {//避免与其他物体重叠。
             randomPos = Common.Utils.SquareRandomXZPosition(SpawnRadius, 0f);
         }
-        while (Physics.CheckBox(transform.TransformPoint(randomPos), transform.localScale, transform.rotation, LayerMask));
+        while (Physics.CheckBox(transform.parent.TransformPoint(randomPos), transform.localScale, transform.rotation, LayerMask));
         transform.localPosition = randomPos;
 
     }

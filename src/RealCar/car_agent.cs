@@ -41,8 +41,13 @@ namespace RealCar{
         // unless a wall hit reset it.
         Vector3 targetPosition = Target_list[index];
 
-        // The start is fixed with no rotation or velocity reset.
+        // The start is fixed: the car is set at rest facing +z, and a wall contact from the last
+        // episode is cleared.
         this.transform.localPosition = new Vector3(0 , 0 ,-2.43f);
+        this.transform.localRotation = Quaternion.identity;
+        agentRb.velocity = Vector3.zero;
+        agentRb.angularVelocity = Vector3.zero;
+        wallCollided = false;
         Debug.Log("episode开始index:"+this.index.ToString());
 
     }
@@ -57,8 +62,9 @@ namespace RealCar{
         sensor.AddObservation(velocity.x);
         sensor.AddObservation(velocity.z);
 
-        // The target is read but not observed, so the policy sees only pose and velocity.
+        // The current waypoint is observed as well, so the policy can find it.
         Vector3 targetPosition = Target_list[index];
+        sensor.AddObservation(targetPosition);
 
     }
     public override void OnActionReceived(ActionBuffers actionBuffers)

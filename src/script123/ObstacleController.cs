@@ -44,7 +44,7 @@ public class ObstacleController : MonoBehaviour {
                 // default cylinder mesh.
                 randomPos = Common.Utils.SquareRandomXZPosition(47f , go.transform.localScale.y);
             }
-            while(Physics.CheckCapsule(transform.TransformPoint(randomPos+new Vector3(0 ,(go.transform.localScale.y /2f),0)),transform.TransformPoint(randomPos-new Vector3(0,(go.transform.localScale.y/2),0)),go.transform.localScale.y/2,m_LayerMask));
+            while(Physics.CheckCapsule(transform.TransformPoint(randomPos+new Vector3(0 ,(go.transform.localScale.y /2f),0)),transform.TransformPoint(randomPos-new Vector3(0,(go.transform.localScale.y/2),0)),Mathf.Max(go.transform.localScale.x,go.transform.localScale.z)/2,m_LayerMask));
             go.transform.localPosition = randomPos;
             
 
@@ -54,9 +54,9 @@ public class ObstacleController : MonoBehaviour {
     public void ReGenerate ()
      {
         Debug.Log("开始执行生成静态障碍物和动态障碍物111111111111111111");
-        // Destroy is deferred to the end of the frame, so the old obstacles still collide while
-        // the new ones are placed.
-        obstacles.ForEach(delegate(GameObject g) { Destroy(g); });
+        // Destroy is deferred to the end of the frame, so the old obstacles are deactivated first
+        // and no longer collide while the new ones are placed.
+        obstacles.ForEach(delegate(GameObject g) { g.SetActive(false); Destroy(g); });
         obstacles.Clear();
         Debug.Log("开始执行生成静态障碍物和动态障碍物222222222222");
         for (int i = 0 ; i < staticNum ; i++) {

@@ -34,7 +34,7 @@ public class test : Agent
         do {
             randomPos = Common.Utils.SquareRandomXZPosition (SpawnRadius, 0f);
         }
-        while (Physics.CheckBox (transform.TransformPoint (randomPos), transform.localScale, transform.rotation, LayerMask));
+        while (Physics.CheckBox (transform.parent.TransformPoint (randomPos), transform.localScale, transform.rotation, LayerMask));
         transform.localPosition = randomPos;
 
     }

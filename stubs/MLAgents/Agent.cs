@@ -14,6 +14,7 @@ namespace Unity.MLAgents
         public int CompletedEpisodes { get; private set; }
         float reward;
         bool episodeDue = true;
+        VectorSensor sensor = new VectorSensor();
 
         public virtual void Initialize()
         {
@@ -49,6 +50,9 @@ namespace Unity.MLAgents
         /// <summary>The episode's total; after the episode ends, its final total until the next begins.</summary>
         public float GetCumulativeReward() => reward;
 
+        /// <summary>What the agent observed in its last step.</summary>
+        public IReadOnlyList<float> GetObservations() => sensor.observations;
+
         /// <summary>The episode ends after the current step; the next step begins a new one.</summary>
         public void EndEpisode()
         {
@@ -74,7 +78,8 @@ namespace Unity.MLAgents
                 StepCount = 0;
                 OnEpisodeBegin();
             }
-            CollectObservations(new VectorSensor());
+            sensor = new VectorSensor();
+            CollectObservations(sensor);
             var parameters = GetComponent<BehaviorParameters>();
             var actions = parameters == null ? new ActionBuffers(0, 0) : new ActionBuffers(parameters.ContinuousActions, parameters.DiscreteBranches);
             Heuristic(in actions);
@@ -114,7 +119,7 @@ namespace Unity.MLAgents.Sensors
 {
     public class VectorSensor
     {
-        readonly List<float> observations = new List<float>();
+        internal readonly List<float> observations = new List<float>();
 
         public void AddObservation(float observation)
         {

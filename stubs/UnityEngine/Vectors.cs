@@ -133,6 +133,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Min(float a, float b) => MathF.Min(a, b);
+        public static float Max(float a, float b) => MathF.Max(a, b);
         public static float Abs(float f) => MathF.Abs(f);
     }
 }
