@@ -53,7 +53,6 @@ public class car2target : Agent
         Vector3 areaSize = GetComponentInParent<Common.GetAreaInfo>().GetSize() / 2;
         SpawnRadius = Mathf.Min( areaSize.x, areaSize.z) - 3;
         Scale = Mathf.Min( areaSize.x, areaSize.z);
-        var target_begin_pos = transform.localPosition;
 
     }
 

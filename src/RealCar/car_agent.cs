@@ -79,9 +79,7 @@ namespace RealCar{
 
         float distance = Vector3.Distance(transform.localPosition,targetPosition);
 
-        string infor1 = "target位置：";
-        Vector3 targetpos = targetPosition;
-        Debug.Log(infor1+targetpos); 
+        Debug.Log("target位置："+targetPosition);
         // Move gets steering from action 1 and action 0 as both accel and footbrake, with no
         // handbrake.
         car.Move(actionBuffers.ContinuousActions[1],actionBuffers.ContinuousActions[0],actionBuffers.ContinuousActions[0],0f);
