@@ -10,22 +10,22 @@ using Unity.MLAgents.Actuators;
 public class carconavoid : Agent
 {
     // Start is called before the first frame update
-    private Rigidbody rBody1;
-    protected bool obscollid;
+    private Rigidbody rBody;
+    protected bool obsCollided;
 
-    protected bool dyobs;
+    protected bool dyobsCollided;
 
     public Transform Target1 ;
     public Transform Target2;
     void Start()
     {
-        rBody1 = GetComponent<Rigidbody>();
+        rBody = GetComponent<Rigidbody>();
     }
 
     public override void OnEpisodeBegin()
     {
-        rBody1.angularVelocity = Vector3.zero;
-        rBody1.velocity = Vector3.zero;
+        rBody.angularVelocity = Vector3.zero;
+        rBody.velocity = Vector3.zero;
         // The agent spawns at x 2.71 to 8.6 and the target at x -8.31 to -6.75, so every episode
         // has to cross the middle of the area.
         transform.localPosition = new Vector3(Random.Range(2.71f,8.6f), 0.5f ,Random.value * 8);
@@ -36,17 +36,17 @@ public class carconavoid : Agent
         Sensors.AddObservation(Target1.localPosition);
         Sensors.AddObservation(transform.localPosition);
 
-        Sensors.AddObservation(rBody1.velocity.x);
-        Sensors.AddObservation(rBody1.velocity.z);
+        Sensors.AddObservation(rBody.velocity.x);
+        Sensors.AddObservation(rBody.velocity.z);
 
         Debug.Log("传感器数据收集成功");
     }
 
     public void car1(float speed,float turn)
     {
-        rBody1.transform.Rotate(Vector3.up * turn);
+        rBody.transform.Rotate(Vector3.up * turn);
 
-        rBody1.velocity = speed * rBody1.transform.forward;
+        rBody.velocity = speed * rBody.transform.forward;
     }
     public override void OnActionReceived(ActionBuffers actionBuffers)
     {
@@ -62,11 +62,11 @@ public class carconavoid : Agent
         }
         // The contact flags stay true for as long as the touch lasts, so each step in contact
         // resets the total to -5 without ending the episode.
-        if(obscollid)
+        if(obsCollided)
         {
             SetReward(-5.0f);
         }
-        if(dyobs)
+        if(dyobsCollided)
         {
             SetReward(-5.0f);
 
@@ -85,22 +85,22 @@ public class carconavoid : Agent
     {
         if(collision.gameObject.CompareTag("obs"))
         {
-            obscollid = true;
+            obsCollided = true;
         }
         if(collision.gameObject.CompareTag("dyobs"))
         {
-            dyobs = true;
+            dyobsCollided = true;
         }
     }
     private void OnCollisionExit(Collision collision)
     {
         if(collision.gameObject.CompareTag("obs"))
         {
-            obscollid = false;
+            obsCollided = false;
         }
                 if(collision.gameObject.CompareTag("dyobs"))
         {
-            dyobs = false;
+            dyobsCollided = false;
         }
     }
 
