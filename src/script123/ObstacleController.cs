@@ -85,9 +85,9 @@ public class ObstacleController : MonoBehaviour {
                 var dynamicCubes = Instantiate(dynamicCube);
                 dynamicCubes.transform.parent =transform;
                 SettingGameObject(ref dynamicCubes , "cube");
-                var rigdbody = dynamicCubes.GetComponent<Rigidbody>();
+                var rigidbody = dynamicCubes.GetComponent<Rigidbody>();
                 // Mass is 100 per unit of volume, e.g. scale 2x3x4 gives 2400.
-                rigdbody.mass = 100f * (dynamicCubes.transform.localScale.x * dynamicCubes.transform.localScale.y * dynamicCubes.transform.localScale.z);
+                rigidbody.mass = 100f * (dynamicCubes.transform.localScale.x * dynamicCubes.transform.localScale.y * dynamicCubes.transform.localScale.z);
                 obstacles.Add(dynamicCubes);
              
         }
